@@ -128,7 +128,7 @@ public class RuleManager : MonoBehaviour {
 
             foreach(GameObject go in player2Players)
             {
-                go.GetComponent<MainCharacter2D>().isCPU = true;
+                go.GetComponent<MainCharacterScript>().isCPU = true;
             }
         }
         else

@@ -13,6 +13,11 @@ public class SmoothFollow2DC : MonoBehaviour {
 		thisTransform = transform;
 	}
 	
+	public void ChangeTarget(GameObject newTarget) {
+		target = newTarget.transform;
+		zoomToBall = true;
+	}
+
 	public void Update () {
 
 		if (zoomToBall) {

@@ -29,7 +29,7 @@ public class TeamManagerScript : MonoBehaviour {
 			string key;
 			// The saved-looks key comes from the component's playerTeam, not from which tag list
 			// is being looped. Team Player2 with playerNumber 3 gives "Player23".
-			if(customizationMan.playerTeam == GameOptionsManager.PlayerTeam.Player1) {
+			if(customizationMan.playerTeam == CharacterCustomizationManager.Teams.Player1) {
 				key = "Player1"+customizationMan.playerNumber;
 			}
 			else {
@@ -66,7 +66,7 @@ public class TeamManagerScript : MonoBehaviour {
 			customizationMan.SetKitColor(Player2KitColor);
 
 			string key;
-			if(customizationMan.playerTeam == GameOptionsManager.PlayerTeam.Player1) {
+			if(customizationMan.playerTeam == CharacterCustomizationManager.Teams.Player1) {
 				key = "Player1"+customizationMan.playerNumber;
 			}
 			else {

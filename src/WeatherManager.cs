@@ -81,8 +81,8 @@ public class WeatherManager : MonoBehaviour {
             c.GetComponent<SpriteRenderer>().color = snowCloudColor;
         }
 
-        groundPlane.GetComponent<SpriteRenderer>().sprite = dryGroundSprite;
-        groundPlane.GetComponent<SpriteRenderer>().color = rainGroundColor;
+        groundPlane.GetComponent<SpriteRenderer>().sprite = snowGroundSprite;
+        groundPlane.GetComponent<SpriteRenderer>().color = snowGroundColor;
         groundPlane.GetComponent<Collider2D>().sharedMaterial = snowMaterial;
     }
 

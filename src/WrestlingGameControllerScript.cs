@@ -458,6 +458,7 @@ public class WrestlingGameControllerScript : MonoBehaviour {
 				scrTop = scrP1;
 				PlayerPrefs.SetInt ("Top Score SP", scrTop);
 				tmLblTopScr.text = scrTop.ToString ();
+				isPersonalBest = true;
 			}
 		}
 

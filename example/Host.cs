@@ -1,0 +1,143 @@
+// The host's part, as the Unity player does it: it registers the scene builders, loads a scene and
+// drives it with typed commands that stand for clicks, sliders and physics contacts.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+public static class Host {
+	public static void RegisterScenes() {
+		Engine.Register("Pocket Soccer Title", () => Scenes.GameTitle(GameOptionsManager.GameType.Soccer));
+		Engine.Register("Pocket Soccer Main", Scenes.SoccerMain);
+		Engine.Register("Tiny Fighters Title", () => Scenes.GameTitle(GameOptionsManager.GameType.Fighting));
+		Engine.Register("Tiny Fighters Main", Scenes.FightingMain);
+		Engine.Register("Jetmania Title", Scenes.JetmaniaTitle);
+		Engine.Register("Jetmania Main", Scenes.JetmaniaMain);
+		Engine.Register("Wrestling Main", Scenes.WrestlingMain);
+		Engine.Register("Volleyball", Scenes.Volleyball);
+		Engine.Register("Sandbox", Scenes.Sandbox);
+	}
+
+	/// <summary>Runs one command line, then one frame.</summary>
+	public static void Execute(string line) {
+		string[] words = Regex.Matches(line.Trim(), "\"[^\"]*\"|\\S+").Select(m => m.Value.Trim('"')).ToArray();
+		if (words.Length == 0 || words[0].StartsWith("#")) return;
+		switch (words[0]) {
+			case "wait" when words.Length == 2:
+				Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
+				break;
+			case "send" when words.Length >= 3:
+				Send(words[1], words[2], words.Length > 3 ? words[3] : null);
+				break;
+			case "click":
+				Input.mouseUp = true;
+				break;
+			case "show" when words.Length == 1:
+				Console.WriteLine("Scene: " + Application.loadedLevelName);
+				foreach (UILabel label in Object.FindObjectsOfType<UILabel>()) Console.WriteLine(label.name + ": " + label.text);
+				foreach (TMPro.TextMeshPro text in Object.FindObjectsOfType<TMPro.TextMeshPro>()) Console.WriteLine(text.name + ": " + text.text);
+				break;
+			case "show":
+				Show(words[1]);
+				break;
+			default:
+				Console.WriteLine("Unknown command: " + line.Trim());
+				return;
+		}
+		Engine.Frame();
+	}
+
+	static void Send(string objectName, string method, string arg) {
+		GameObject go = GameObject.Find(objectName);
+		if (!go || !go.activeInHierarchy) {
+			Console.WriteLine("No active object named " + objectName);
+			return;
+		}
+		MethodInfo m = go.GetComponents<Component>().Select(c => Method(c.GetType(), method)).FirstOrDefault(x => x != null);
+		ParameterInfo p = m?.GetParameters().FirstOrDefault();
+		go.SendMessage(method, arg == null || p == null ? null : Argument(go, p.ParameterType, arg));
+	}
+
+	static MethodInfo Method(Type type, string name) {
+		for (Type t = type; t != null; t = t.BaseType) {
+			MethodInfo m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+			if (m != null) return m;
+		}
+		return null;
+	}
+
+	/// <summary>ARG as the type the method takes: a number, true or false, a text, or the named object,
+	/// its component, or a contact with it.</summary>
+	static object Argument(GameObject self, Type type, string arg) {
+		if (type == typeof(string)) return arg;
+		if (type == typeof(bool)) return bool.Parse(arg);
+		if (type == typeof(int)) return int.Parse(arg, CultureInfo.InvariantCulture);
+		if (type == typeof(float)) return float.Parse(arg, CultureInfo.InvariantCulture);
+		GameObject other = GameObject.Find(arg);
+		if (!other) throw new ArgumentException("No object named " + arg);
+		if (type == typeof(GameObject)) return other;
+		if (type == typeof(Collision2D)) {
+			Vector2 velocity = Velocity2D(other) - Velocity2D(self);
+			return new Collision2D { gameObject = other, collider = other.GetComponent<Collider2D>(), relativeVelocity = velocity };
+		}
+		if (type == typeof(Collision)) {
+			Vector3 velocity = Velocity(other) - Velocity(self);
+			ContactPoint[] contacts = { new ContactPoint { point = other.transform.position } };
+			return new Collision { gameObject = other, collider = other.GetComponent<Collider>(), relativeVelocity = velocity, contacts = contacts };
+		}
+		return other.GetComponents<Component>().FirstOrDefault(c => type.IsInstanceOfType(c));
+	}
+
+	static Vector2 Velocity2D(GameObject go) => go.GetComponent<Rigidbody2D>() ? go.GetComponent<Rigidbody2D>().velocity : new Vector2(0, 0);
+
+	static Vector3 Velocity(GameObject go) => go.GetComponent<Rigidbody>() ? go.GetComponent<Rigidbody>().velocity : Vector3.zero;
+
+	static void Show(string objectName) {
+		GameObject go = GameObject.Find(objectName);
+		if (!go) {
+			Console.WriteLine("No object named " + objectName);
+			return;
+		}
+		Console.WriteLine($"{go.name}: active {go.activeInHierarchy}, tag {go.tag}, position {go.transform.position}");
+		foreach (Component c in go.GetComponents<Component>().Where(c => !(c is Transform))) {
+			IEnumerable<string> fields = c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public)
+				.Select(f => f.Name + "=" + Text(f.GetValue(c)));
+			Console.WriteLine("  " + c.GetType().Name + ": " + string.Join(" ", fields));
+		}
+	}
+
+	static string Text(object value) {
+		switch (value) {
+			case null: return "null";
+			case Object o: return o ? o.name : "null";
+			case string s: return "\"" + s + "\"";
+			case IEnumerable list: return "[" + string.Join(", ", list.Cast<object>().Select(Text)) + "]";
+			case float f: return f.ToString(CultureInfo.InvariantCulture);
+			default: return value.ToString();
+		}
+	}
+
+	public static int Main(string[] args) {
+		RegisterScenes();
+		if (args.Length != 1 || !Engine.HasScene(args[0])) {
+			Console.WriteLine("Unknown scene: " + (args.Length > 0 ? args[0] : "(none)"));
+			return 1;
+		}
+		Engine.Load(args[0]);
+		Engine.Frame();
+		string line;
+		while ((line = Console.ReadLine()) != null) {
+			try {
+				Execute(line);
+			} catch (Exception e) when (e is FormatException || e is ArgumentException) {
+				Console.WriteLine(e.Message);
+			}
+		}
+		return 0;
+	}
+}

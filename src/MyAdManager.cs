@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MyAdManager : MonoBehaviour {
+
+	public GameOptionsManager.GameType currentGameType;
+}
