@@ -58,17 +58,9 @@ public static class Host {
 			Console.WriteLine("No active object named " + objectName);
 			return;
 		}
-		MethodInfo m = go.GetComponents<Component>().Select(c => Method(c.GetType(), method)).FirstOrDefault(x => x != null);
+		MethodInfo m = go.GetComponents<Component>().Select(c => Engine.FindMethod(c.GetType(), method)).FirstOrDefault(x => x != null);
 		ParameterInfo p = m?.GetParameters().FirstOrDefault();
 		go.SendMessage(method, arg == null || p == null ? null : Argument(go, p.ParameterType, arg));
-	}
-
-	static MethodInfo Method(Type type, string name) {
-		for (Type t = type; t != null; t = t.BaseType) {
-			MethodInfo m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			if (m != null) return m;
-		}
-		return null;
 	}
 
 	/// <summary>ARG as the type the method takes: a number, true or false, a text, or the named object,
