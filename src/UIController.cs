@@ -386,7 +386,7 @@ public class UIController : MonoBehaviour
         {
             blueTeam[1].SetActive(true);
             redTeam[1].SetActive(true);
-            redTeam[1].GetComponentInChildren<MainCharacterScript>().isCPU = true;
+            redTeam[1].GetComponentInChildren<MainCharacterScript>().isCPU = numberOfPlayers != 2;
 
         }
         else
