@@ -129,9 +129,13 @@ namespace UnityEngine {
 
 		public static GameObject[] FindGameObjectsWithTag(string tag) => ActiveInScene().Where(o => o.tag == tag).ToArray();
 
-		/// <summary>For the host: the active object of that name, else an inactive one.</summary>
-		public static GameObject Find(string name) =>
-			ActiveInScene().FirstOrDefault(o => o.name == name) ?? Engine.objects.FirstOrDefault(o => o.name == name && !o.destroyed);
+		/// <summary>For the host: the active object of that name, else an inactive one; as in Unity,
+		/// "A/B" is the child B of the object A.</summary>
+		public static GameObject Find(string name) {
+			int slash = name.LastIndexOf('/');
+			if (slash > 0) return Find(name.Substring(0, slash))?.transform.FindChild(name.Substring(slash + 1))?.gameObject;
+			return ActiveInScene().FirstOrDefault(o => o.name == name) ?? Engine.objects.FirstOrDefault(o => o.name == name && !o.destroyed);
+		}
 	}
 
 	public class Component : Object {
