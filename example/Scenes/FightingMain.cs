@@ -47,7 +47,8 @@ public static partial class Scenes {
 			TFHealthController health = root.AddComponent<TFHealthController>();
 			health.healthBar = Make<EnergyBar>("Health Bar", root);
 			health.eyes = Make("Eyes", head, null, x, 1.6f);
-			health.eyesDead = Panel("Dead Eyes", head, false);
+			health.eyesDead = Make("Dead Eyes", head, null, x, 1.6f);
+			health.eyesDead.SetActive(false);
 			health.shieldPrefab = shieldPrefab;
 			Kit(root, team, number);
 			return root;
