@@ -111,7 +111,7 @@ public static partial class Scenes {
 
 	/// <summary>A firework prefab: particles that end after two seconds, in one of three colours.</summary>
 	public static GameObject FireworkPrefab() {
-		FireworkScript firework = Make<FireworkScript>("Firework", null, "Firework");
+		FireworkScript firework = Make<FireworkScript>("Firework");
 		firework.possibleColours = new[] { Color.red, Color.blue, Color.white };
 		ParticleSystem particles = firework.gameObject.AddComponent<ParticleSystem>();
 		particles.loop = false;
