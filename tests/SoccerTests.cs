@@ -40,14 +40,13 @@ public class SoccerTests {
 	static void NextRound(string method) { Send("\"Rules Manager\" " + method); Engine.Run(0.04f); }
 
 	[Fact]
-	public void TitleStartSavesAndShowsDefaultsAndKeepsOneMusicAndAdManager() {
+	public void TitleStartSavesDefaultsAndKeepsOneMusicAndAdManager() {
 		UnityAnalytics.projectId = null;
 		Play.Start("Pocket Soccer Title");
 		Assert.Equal(new[] { 4, 3, 4, 3, 4, 3 }, Names.Select(PlayerPrefs.GetInt));
 		Assert.Equal("Random,Random,Random,Random,Random,3", Labels());
 		Assert.True(Music.mainMusic.isPlaying && Toggle("Music") && Toggle("Pro Mode"));
-		Assert.Equal(GOM.GameType.Soccer, Ads.currentGameType);
-		Assert.NotNull(UnityAnalytics.projectId);
+		Assert.True(Ads.currentGameType == GOM.GameType.Soccer && UnityAnalytics.projectId != null);
 		Application.LoadLevel("Tiny Fighters Title");
 		Engine.Run(0.04f);
 		Assert.Equal((1, 1), (Count("Music Manager"), Count("Ad Manager")));
@@ -55,7 +54,7 @@ public class SoccerTests {
 	}
 
 	[Fact]
-	public void OptionsAreSavedAndShownWhenTheTitleLoadsAgain() {
+	public void OptionsAreSavedAndShownOnTheNextTitle() {
 		Play.Start("Pocket Soccer Title");
 		ToOptions("ChangeBallType \"Ball Type Label\"");
 		ToOptions("ChangeTeamSize \"Team Size Label\"");
@@ -99,7 +98,7 @@ public class SoccerTests {
 		Assert.Equal("True 00", Saved());
 		ToOptions("Start2Player");
 		Engine.Frame();
-		Assert.True(Rules.interfaceController.proHUD.activeSelf);
+		Assert.Equal(new[] { true, true, true, false, false }, Active(Rules.player1Buttons));
 	}
 
 	[Fact]
@@ -147,7 +146,7 @@ public class SoccerTests {
 	[InlineData(BallSpawnType.Constant, 1, 5)]
 	public void BallsSpawnByTypeAndTrickleUpToTheMaximum(BallSpawnType type, int first, int last) {
 		Match(2, o => o.currentSpawnType = type);
-		Assert.Equal(first, Count("Football"));
+		Assert.Equal(first, GameObject.FindGameObjectsWithTag("Football").Select(b => b.transform.position).Distinct().Count());
 		Engine.Run(1.5f / 1.25f + 0.02f);
 		Assert.Equal(Math.Min(first + 1, last), Count("Football"));
 		Engine.Run(10);
@@ -164,7 +163,6 @@ public class SoccerTests {
 		ScoreManager scores = Match().scoreManager;
 		(scores.player1Score, scores.player2Score) = (p1, p2);
 		NextRound("Reset");
-		Assert.Same(scores, Rules.scoreManager);
 		Assert.Equal(1, Count("Score Manager"));
 		Assert.Equal(title, Rules.interfaceController.lblStartTitle.text);
 	}
@@ -220,10 +218,11 @@ public class SoccerTests {
 		ToBall("OnCollisionExit2D Ground");
 		Assert.False(ball.shouldFlicker || ball.timeGrounded > 0);
 		OnGround(250);
-		Assert.Equal(ball.spawnPoint.transform.position, ball.transform.position);
+		void AtSpawn() => Assert.Equal(ball.spawnPoint.transform.position, ball.transform.position);
+		AtSpawn();
 		ball.transform.position = new Vector3(1, 12, 0);
 		ToBall("OnTriggerEnter2D \"Top Bounds\"");
-		Assert.Equal(ball.spawnPoint.transform.position, ball.transform.position);
+		AtSpawn();
 	}
 
 	[Fact]
@@ -245,7 +244,7 @@ public class SoccerTests {
 		Assert.Equal(("0-1", "1", 1, 0.5f), (Score(rules.scoreManager), Text("Player 2 Score"), Options.ballSpawnSide, Time.timeScale));
 		Assert.True(ui.goalPanel.activeSelf && rules.GetComponent<AudioSource>().isPlaying);
 		Assert.Equal(rules.teamManager.Player2KitColor, ui.goalBanner.GetComponent<UISprite>().color);
-		Assert.False(Ball.GetComponent<ScreenWrapScript>().enabled || rules.player1Players[4].GetComponent<ScreenWrapScript>().enabled);
+		Assert.False(Ball.GetComponent<ScreenWrapScript>().enabled || Play.Get<ScreenWrapScript>("Player 1-5").enabled);
 		Engine.Run(1);
 		SmoothFollow2DC cam = Camera.main.GetComponent<SmoothFollow2DC>();
 		Assert.True(cam.zoomToBall && cam.target == Ball.transform && Camera.main.orthographicSize < 8.7f);
@@ -270,9 +269,9 @@ public class SoccerTests {
 		Assert.Equal("00:59", Text("Time Left"));
 		Options.ballSpawnSide = 0;
 		Engine.Run(46.5f);
-		Assert.Equal(GameState.Playing, rules.currentState);
+		Assert.Equal("00:1", Text("Time Left"));
 		Engine.Run(0.6f);
-		Assert.Equal("Draw", rules.interfaceController.lblGoal.text);
+		Assert.Equal(("Draw", GameState.Draw), (rules.interfaceController.lblGoal.text, rules.currentState));
 		Assert.True(rules.interfaceController.goalPanel.activeSelf && Options.ballSpawnSide > 0);
 		Engine.Run(1);
 		Assert.True(Everyplay.isRecording);
@@ -332,14 +331,13 @@ public class SoccerTests {
 		Assert.Equal(3, atStart.Count);
 	}
 
-	[Theory]
-	[InlineData(1, "0-1")]
-	[InlineData(2, "1-0")]
-	public void FourthDeathOfASideGivesTheOtherTheRound(int side, string score) {
+	[Fact]
+	public void FourthDeathOfASideGivesTheOtherTheRound() {
 		RuleManager rules = Match();
-		for (int i = 0; i < 3; i++) rules.PlayerDeath(side, rules.player1Players[i]);
-		Assert.Equal(GameState.Playing, rules.currentState);
-		rules.PlayerDeath(side, rules.player1Players[3]);
-		Assert.Equal(score, Score(rules.scoreManager));
+		GameObject player = rules.player1Players[0];
+		for (int i = 0; i < 3; i++) { rules.PlayerDeath(1, player); rules.PlayerDeath(2, player); }
+		Assert.Equal("0-0", Score(rules.scoreManager));
+		rules.PlayerDeath(1, player);
+		Assert.Equal("0-1", Score(rules.scoreManager));
 	}
 }

@@ -24,20 +24,20 @@ public static partial class Scenes {
 		rules.fireworkPrefab.tag = "Firework";
 		rules.ballPrefabs = new[] { Ball("Soccer Ball"), Ball("Beachball"), Ball("USA Football"), Ball("Tennis Ball") };
 
-		GameObject Button(string name, GameObject hud, int team) => Make(name, hud, "Player " + team + " Buttons");
-		Button("Player 1 Button", ui.simpleHUD, 1);
-		Button("Player 2 Button", ui.simpleHUD, 2);
-		GameObject[] Side(int team, System.Func<int, GameObject> make) {
-			GameObject[] side = new GameObject[5];
-			for (int i = 0; i < 5; i++) side[i] = make(i);
-			return side;
+		GameObject Button(string name, GameObject hud) => Make(name, hud, name.StartsWith("Player 2") ? "Player 2 Buttons" : null);
+		Button("Player 1 Button", ui.simpleHUD);
+		Button("Player 2 Button", ui.simpleHUD);
+		GameObject[] Five(System.Func<int, GameObject> make) {
+			GameObject[] five = new GameObject[5];
+			for (int i = 0; i < 5; i++) five[i] = make(i);
+			return five;
 		}
-		rules.player1Buttons = Side(1, i => Button("Player 1 Button " + (i + 1), ui.proHUD, 1));
-		rules.player2Buttons = Side(2, i => Button("Player 2 Button " + (i + 1), ui.proHUD, 2));
-		rules.player1Players = Side(1, i => Player(1, i + 1));
-		rules.player2Players = Side(2, i => Player(2, i + 1));
-		rules.player1SpawnPoints = Side(1, i => Make("Ball Spawn 1-" + (i + 1), null, null, -4 - 2 * i, 4));
-		rules.player2SpawnPoints = Side(2, i => Make("Ball Spawn 2-" + (i + 1), null, null, 4 + 2 * i, 4));
+		rules.player1Buttons = Five(i => Button("Player 1 Button " + (i + 1), ui.proHUD));
+		rules.player2Buttons = Five(i => Button("Player 2 Button " + (i + 1), ui.proHUD));
+		rules.player1Players = Five(i => Player(1, i + 1));
+		rules.player2Players = Five(i => Player(2, i + 1));
+		rules.player1SpawnPoints = Five(i => Make("Ball Spawn 1-" + (i + 1), null, null, -4 - 2 * i, 4));
+		rules.player2SpawnPoints = Five(i => Make("Ball Spawn 2-" + (i + 1), null, null, 4 + 2 * i, 4));
 
 		Transform Bound(string name, float x, float y) {
 			GameObject bound = Make(name, null, "Bounds", x, y);
