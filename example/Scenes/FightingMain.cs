@@ -65,7 +65,6 @@ public static partial class Scenes {
 		rules.teamManager = teams;
 		rules.scoreManagerPrefab = ScoreManagerPrefab();
 		rules.fireworkPrefab = FireworkPrefab();
-		rules.fireworkPrefab.tag = "Firework";
 
 		Make("Bounds", null, null, 0, -12).AddComponent<BoundsScript>();
 		Make("West Bound", null, null, -20, 0).AddComponent<WestBoundScript>().eastBound = Make("East Bound", null, null, 20, 0);

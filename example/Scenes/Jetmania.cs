@@ -72,8 +72,6 @@ public static partial class Scenes {
 		AsteroidManager asteroids = Make<AsteroidManager>("Asteroid Manager");
 		asteroids.asteroidPrefab = Engine.Prefab(asteroid.gameObject);
 
-		GameObject firework = FireworkPrefab();
-		firework.tag = "Firework";
 		JetmaniaRuleManager rules = Make<JetmaniaRuleManager>("Rules Manager", null, "Rules Manager");
 		rules.teamManager = teams;
 		rules.matchTime = 60;
@@ -84,7 +82,7 @@ public static partial class Scenes {
 		rules.interfaceController = ui;
 		rules.scoreBoard = ScoreboardHud();
 		rules.scoreManagerPrefab = ScoreManagerPrefab();
-		rules.fireworkPrefab = firework;
+		rules.fireworkPrefab = FireworkPrefab();
 		rules.asteroidManager = asteroids;
 	}
 }

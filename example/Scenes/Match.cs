@@ -109,9 +109,9 @@ public static partial class Scenes {
 	/// <summary>The score manager prefab, tagged "Score Manager".</summary>
 	public static GameObject ScoreManagerPrefab() => Engine.Prefab(Make<ScoreManager>("Score Manager", null, "Score Manager").gameObject);
 
-	/// <summary>A firework prefab: particles that end after two seconds, in one of three colours.</summary>
+	/// <summary>A firework prefab, tagged "Firework": particles that end after two seconds, in one of three colours.</summary>
 	public static GameObject FireworkPrefab() {
-		FireworkScript firework = Make<FireworkScript>("Firework");
+		FireworkScript firework = Make<FireworkScript>("Firework", null, "Firework");
 		firework.possibleColours = new[] { Color.red, Color.blue, Color.white };
 		ParticleSystem particles = firework.gameObject.AddComponent<ParticleSystem>();
 		particles.loop = false;

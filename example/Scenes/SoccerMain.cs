@@ -21,7 +21,6 @@ public static partial class Scenes {
 		rules.teamManager = teams;
 		rules.scoreManagerPrefab = ScoreManagerPrefab();
 		rules.fireworkPrefab = FireworkPrefab();
-		rules.fireworkPrefab.tag = "Firework";
 		rules.ballPrefabs = new[] { Ball("Soccer Ball"), Ball("Beachball"), Ball("USA Football"), Ball("Tennis Ball") };
 
 		GameObject Button(string name, GameObject hud) => Make(name, hud, name.StartsWith("Player 2") ? "Player 2 Buttons" : null);
