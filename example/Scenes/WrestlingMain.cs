@@ -27,12 +27,7 @@ public static partial class Scenes {
 		global.currentGlobalGameType = WrestlingGameControllerScript.WrestlingGameType.Demo;
 		game.globalPrefab = global.gameObject;
 
-		MusicManager music = Make<MusicManager>("Music Manager", null, "Music Manager");
-		music.mainMusic = Make<AudioSource>("Main Music", music.gameObject);
-		music.winMusic = Make<AudioSource>("Win Music", music.gameObject);
-		music.hitSFX = Make<AudioSource>("Hit SFX", music.gameObject);
-		music.deathSFX = Make<AudioSource>("Death SFX", music.gameObject);
-		game.musicManagerPrefab = Engine.Prefab(music.gameObject);
+		game.musicManagerPrefab = MusicManagerPrefab();
 
 		GameObject Body(string name, GameObject parent, string tag, float x, float y) {
 			GameObject go = Make(name, parent, tag, x, y);
