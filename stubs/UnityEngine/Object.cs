@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine's object model (Object, GameObject, Component, Behaviour,
 // MonoBehaviour): scene membership, components, copies and destruction. No renderer or physics.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -72,7 +71,7 @@ namespace UnityEngine {
 		public void SetActive(bool value) {
 			if (active == value) return;
 			bool was = activeInHierarchy;
-			if (was) Engine.Broadcast(this, "OnDisable", true);
+			if (was) Engine.Broadcast(this, "OnDisable");
 			active = value;
 			if (!was && activeInHierarchy && live) Engine.Wake(this, true);
 		}
