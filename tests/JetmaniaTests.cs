@@ -1,19 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
 public class JetmaniaTests {
-	static string Output(params string[] commands) {
-		TextWriter old = Console.Out;
-		StringWriter text = new StringWriter();
-		Console.SetOut(text);
-		try { foreach (string c in commands) Host.Execute(c); } finally { Console.SetOut(old); }
-		return text.ToString();
-	}
+	static string Output(params string[] commands) => Play.Output(() => { foreach (string c in commands) Host.Execute(c); });
 
 	static void Run(params string[] commands) => Output(commands);
 

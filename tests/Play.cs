@@ -1,5 +1,8 @@
 // What every test starts from: a fresh player, empty saved preferences and the example's scenes.
+using System;
+using System.IO;
 using UnityEngine;
+using Random = UnityEngine.Random;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -16,4 +19,13 @@ public static class Play {
 	}
 
 	public static T Get<T>(string objectName) => GameObject.Find(objectName).GetComponent<T>();
+
+	/// <summary>What the action prints.</summary>
+	public static string Output(Action action) {
+		TextWriter old = Console.Out;
+		StringWriter text = new StringWriter();
+		Console.SetOut(text);
+		try { action(); } finally { Console.SetOut(old); }
+		return text.ToString();
+	}
 }

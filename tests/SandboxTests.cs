@@ -1,22 +1,13 @@
 using System;
-using System.IO;
 using AlviTra.PixelScifiLandscape.Sample;
 using UnityEngine;
 using Xunit;
 
 public class SandboxTests {
-	static string Output(Action action) {
-		TextWriter old = Console.Out;
-		StringWriter text = new StringWriter();
-		Console.SetOut(text);
-		try { action(); } finally { Console.SetOut(old); }
-		return text.ToString();
-	}
-
 	[Fact]
 	public void StartLoadsTheSceneAndTheCommandsDriveIt() {
 		Play.Start("Sandbox");
-		string shown = Output(() => {
+		string shown = Play.Output(() => {
 			Host.Execute("show");
 			Host.Execute("send \"Straighten Up\" OnCollisionEnter2D Floor");
 			Host.Execute("show \"Straighten Up\"");

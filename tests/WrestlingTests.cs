@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
@@ -15,13 +14,6 @@ public class WrestlingTests {
 	static GameObject Cpu() => new GameObject("CPU") { tag = "CPU" };
 	static WrestlingMainChar2D W1 => Play.Get<WrestlingMainChar2D>("Player 1");
 	static int Cpus => GameObject.FindGameObjectsWithTag("CPU").Length;
-
-	static string Out(Action action) {
-		TextWriter old = Console.Out, text = new StringWriter();
-		Console.SetOut(text);
-		try { action(); } finally { Console.SetOut(old); }
-		return text.ToString();
-	}
 
 	// The demo, then a mode's button, then the first frame of the reloaded scene.
 	static G Mode(string begin, int topSP = 0, int topCOOP = 0) {
@@ -111,7 +103,7 @@ public class WrestlingTests {
 		Send("\"Bounds Left\" OnTriggerEnter2D \"CPU Arm 1\"");
 		Assert.True(Cpus == 0 && g.thisMusicManager.deathSFX.isPlaying);
 		Assert.True(g.tmLblScrP1.text == "1" && PlayerPrefs.GetInt("Top Score SP") == 1);
-		string shown = Out(() => Send("\"Bounds Right\" OnTriggerEnter2D \"P1 Head\""));
+		string shown = Play.Output(() => Send("\"Bounds Right\" OnTriggerEnter2D \"P1 Head\""));
 		Assert.Null(GameObject.Find("Player 1"));
 		Assert.True(On("End Screen") && On("High Score Text") && g.thisMusicManager.winMusic.isPlaying);
 		Assert.Equal("You scored 1!", g.lblFinalScore.text);
@@ -124,7 +116,7 @@ public class WrestlingTests {
 		g.PlayerScored(Cpu());
 		Assert.Equal(5, PlayerPrefs.GetInt("Top Score SP"));
 		g.globalConstants.gameNumber = 2;
-		Assert.Contains("Ads: shown", Out(() => g.DisplayEndScreen("Player 1")));
+		Assert.Contains("Ads: shown", Play.Output(() => g.DisplayEndScreen("Player 1")));
 		Assert.False(g.highScoreText.activeSelf);
 		g.DisplayEndScreen("Player 1");
 		Assert.Equal(3, g.globalConstants.gameNumber);

@@ -3,7 +3,11 @@
 using UnityEngine;
 
 public static partial class Scenes {
-	static UILabel Label(string name, GameObject parent) => Make<UILabel>(name, parent);
+	static UILabel Label(string name, GameObject parent, string text = "") {
+		UILabel label = Make<UILabel>(name, parent);
+		label.text = text;
+		return label;
+	}
 
 	static GameObject Panel(string name, GameObject parent, bool active) {
 		GameObject panel = Make(name, parent);

@@ -12,11 +12,6 @@ public static partial class Scenes {
 		ui.redTeamKitColor = new Color(0.9f, 0.1f, 0.1f);
 		ui.blueTeamKitColor = new Color(0.1f, 0.7f, 0.2f);
 
-		UILabel Label(string name, GameObject parent, string text) {
-			UILabel label = Make<UILabel>(name, parent);
-			label.text = text;
-			return label;
-		}
 		GameObject Panel(string name, bool shown, string titleName = null, string title = null) {
 			GameObject panel = Make(name);
 			if (titleName != null) Label(titleName, panel, title);
