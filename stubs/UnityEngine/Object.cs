@@ -54,7 +54,6 @@ namespace UnityEngine {
 		public int layer;
 		public Transform transform;
 
-
 		public GameObject(string name) {
 			this.name = name;
 			transform = new Transform();
