@@ -358,9 +358,6 @@ public class WrestlingGameControllerScript : MonoBehaviour {
 			btnRestart.SetActive(false);
 			highScoreText.SetActive(false);
 
-			lblFinalScore.text = "Player 1 Score: " + globalConstants.vsP1Scr.ToString () + "\nPlayer 2 Score: " + globalConstants.vsP2Scr.ToString ();
-
-
 			if (playerTag == "Player 1"){
 				globalConstants.vsP2Scr ++;
 				lblRoundEndText.text = "Player 2 wins the round!";
@@ -371,6 +368,7 @@ public class WrestlingGameControllerScript : MonoBehaviour {
 				lblRoundEndText.text = "Player 1 wins the round!";
 				sprEndBanner.color = Color.red;
 			}
+			lblFinalScore.text = "Player 1 Score: " + globalConstants.vsP1Scr.ToString () + "\nPlayer 2 Score: " + globalConstants.vsP2Scr.ToString ();
 			isGameOver = true;
 			
 			if ( globalConstants.vsP1Scr >= vsWinThreshold){
@@ -425,7 +423,7 @@ public class WrestlingGameControllerScript : MonoBehaviour {
 
 
 			
-			if (globalConstants.vsP1Scr >= vsWinThreshold){
+			if (globalConstants.vsP1Scr >= vsWinThreshold || globalConstants.vsP2Scr >= vsWinThreshold){
 				globalConstants.currentGlobalGameType = WrestlingGameType.Demo;
 				Application.LoadLevel ("Wrestling Main");
 

@@ -151,6 +151,7 @@ public class WrestlingTests {
 		Assert.Equal("1", g.tmLblScrP1.text);
 		g.DisplayEndScreen("Player 1");
 		Assert.True(g.lblRoundEndText.text == "Player 2 wins!!" && g.sprEndBanner.color.Equals(Color.blue));
+		Assert.Equal("Player 1 Score: 1\nPlayer 2 Score: 3", g.lblFinalScore.text);
 		Assert.True(g.btnRestart.activeSelf && !g.btnContinue.activeSelf);
 		Send(C + "Restart");
 		Engine.Frame();
@@ -166,13 +167,15 @@ public class WrestlingTests {
 		g.GameOver("Player 2");
 		Engine.Frame();
 		Assert.NotSame(g, Game);
-		g = Mode("BeginVS");
-		g.globalConstants.vsP1Scr = 2;
-		g.GameOver("Player 2");
-		Engine.Frame();
-		Engine.Frame();
-		Assert.Equal(T.Demo, Game.currentGameType);
-		Assert.False(On("End Screen"));
+		foreach (string loser in new[] { "Player 2", "Player 1" }) {
+			g = Mode("BeginVS");
+			g.globalConstants.vsP1Scr = g.globalConstants.vsP2Scr = 2;
+			g.GameOver(loser);
+			Engine.Frame();
+			Engine.Frame();
+			Assert.Equal(T.Demo, Game.currentGameType);
+			Assert.False(On("End Screen"));
+		}
 	}
 
 	[Fact]
