@@ -24,7 +24,6 @@ public class VolleyballTests {
 		if (men > 0) PlayerPrefs.SetInt("Number of Men", men);
 		if (weather != null) PlayerPrefs.SetString("Weather", weather);
 		Do($"send UI Begin{players}Player");
-		Do("wait 0");
 	}
 
 	[Fact]
