@@ -45,6 +45,9 @@ public static class Host {
 			case "show":
 				Show(words[1]);
 				break;
+			case "set" when words.Length == 4:
+				Set(words[1], words[2], words[3]);
+				break;
 			default:
 				Console.WriteLine("Unknown command: " + line.Trim());
 				return;
@@ -85,6 +88,28 @@ public static class Host {
 		return other.GetComponents<Component>().FirstOrDefault(c => type.IsInstanceOfType(c));
 	}
 
+	/// <summary>What the physics engine or a widget does: sets a public field or property of the
+	/// object's component, e.g. Rigidbody2D.rotation, to VALUE as send's ARG, or to X,Y or X,Y,Z.</summary>
+	static void Set(string objectName, string member, string value) {
+		GameObject go = GameObject.Find(objectName);
+		string[] names = member.Split('.');
+		Component c = go ? go.GetComponents<Component>().FirstOrDefault(x => x.GetType().Name == names[0]) : null;
+		MemberInfo m = names.Length == 2 && c ? c.GetType().GetMember(names[1], BindingFlags.Instance | BindingFlags.Public)
+			.FirstOrDefault(x => x is FieldInfo || x is PropertyInfo p && p.CanWrite) : null;
+		if (!go) Console.WriteLine("No object named " + objectName);
+		else if (!c) Console.WriteLine(objectName + " has no component " + names[0]);
+		else if (m == null) Console.WriteLine("No public field or settable property " + member);
+		else if (m is FieldInfo f) f.SetValue(c, Value(go, f.FieldType, value));
+		else ((PropertyInfo)m).SetValue(c, Value(go, ((PropertyInfo)m).PropertyType, value));
+	}
+
+	static object Value(GameObject self, Type type, string value) {
+		if (type != typeof(Vector2) && type != typeof(Vector3)) return Argument(self, type, value);
+		float[] xyz = value.Split(',').Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+		if (xyz.Length != (type == typeof(Vector2) ? 2 : 3)) throw new FormatException("Not a " + type.Name + ": " + value);
+		return type == typeof(Vector2) ? new Vector2(xyz[0], xyz[1]) : (object)new Vector3(xyz[0], xyz[1], xyz[2]);
+	}
+
 	static Vector2 Velocity2D(GameObject go) => go.GetComponent<Rigidbody2D>() ? go.GetComponent<Rigidbody2D>().velocity : new Vector2(0, 0);
 
 	static Vector3 Velocity(GameObject go) => go.GetComponent<Rigidbody>() ? go.GetComponent<Rigidbody>().velocity : Vector3.zero;
@@ -95,11 +120,14 @@ public static class Host {
 			Console.WriteLine("No object named " + objectName);
 			return;
 		}
-		Console.WriteLine($"{go.name}: active {go.activeInHierarchy}, tag {go.tag}, position {go.transform.position}");
+		Console.WriteLine($"{go.name}: active {go.activeInHierarchy}, tag {go.tag}, layer {go.layer}, position {go.transform.position}, scale {go.transform.localScale}");
 		foreach (Component c in go.GetComponents<Component>().Where(c => !(c is Transform))) {
 			IEnumerable<string> fields = c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public)
 				.Select(f => f.Name + "=" + Text(f.GetValue(c)));
-			Console.WriteLine("  " + c.GetType().Name + ": " + string.Join(" ", fields));
+			IEnumerable<string> properties = c.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public)
+				.Where(p => p.CanRead && p.DeclaringType != typeof(Component) && p.DeclaringType != typeof(Object))
+				.Select(p => p.Name + "=" + Text(p.GetValue(c)));
+			Console.WriteLine("  " + c.GetType().Name + ": " + string.Join(" ", fields.Concat(properties)));
 		}
 	}
 
@@ -108,8 +136,10 @@ public static class Host {
 			case null: return "null";
 			case Object o: return o ? o.name : "null";
 			case string s: return "\"" + s + "\"";
+			case Delegate d: return d.Method.Name;
+			case KeyValuePair<string, bool> flag: return flag.Key + "=" + flag.Value;
 			case IEnumerable list: return "[" + string.Join(", ", list.Cast<object>().Select(Text)) + "]";
-			case float f: return f.ToString(CultureInfo.InvariantCulture);
+			case float f: return f.ToString("G6", CultureInfo.InvariantCulture);
 			default: return value.ToString();
 		}
 	}

@@ -10,12 +10,17 @@ public class SandboxTests {
 		string shown = Play.Output(() => {
 			Host.Execute("show");
 			Host.Execute("send \"Straighten Up\" OnCollisionEnter2D Floor");
+			Host.Execute("set \"Straighten Up\" Rigidbody2D.rotation 45");
+			Host.Execute("set \"Straighten Up\" Rigidbody2D.isVisible true");
 			Host.Execute("show \"Straighten Up\"");
 			Host.Execute("send Runner NoSuchMethod");
 			Host.Execute("wait 0.5");
 		});
 		Assert.Contains("Scene: Sandbox", shown);
-		Assert.Contains("StraigtenUp: stability=0.3 speed=2 isGrounded=True", shown);
+		Assert.Contains("layer 0, position (0.00, 0.00, 0.00), scale (1.00, 1.00, 1.00)", shown);
+		Assert.Contains("StraigtenUp: stability=0.3 speed=2 isGrounded=True enabled=True", shown);
+		Assert.Contains(" rotation=45", shown);
+		Assert.Contains("No public field or settable property Rigidbody2D.isVisible", shown);
 		Assert.Contains("SendMessage NoSuchMethod has no receiver!", shown);
 		Assert.InRange(Time.timeSinceLevelLoad, 0.5f, 0.65f);
 	}

@@ -69,6 +69,9 @@ namespace UnityEngine {
 
 		internal override void Made() => bools = new System.Collections.Generic.Dictionary<string, bool>(bools);
 
+		/// <summary>The bool parameters that were set, for the host's show.</summary>
+		public System.Collections.Generic.IReadOnlyDictionary<string, bool> flags => bools;
+
 		public void SetBool(string name, bool value) => bools[name] = value;
 		public bool GetBool(string name) => bools.TryGetValue(name, out bool value) && value;
 	}
