@@ -11,7 +11,19 @@ public class UISprite : MonoBehaviour {
 }
 
 public class UIToggle : MonoBehaviour {
-	public bool value;
+	bool isChecked;
+
+	/// <summary>Called with the new value whenever it changes, as NGUI's onChange is; the scene wires it.</summary>
+	public System.Action<bool> onChange;
+
+	public bool value {
+		get => isChecked;
+		set {
+			if (isChecked == value) return;
+			isChecked = value;
+			onChange?.Invoke(value);
+		}
+	}
 }
 
 public class UISlider : MonoBehaviour {

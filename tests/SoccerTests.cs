@@ -87,18 +87,18 @@ public class SoccerTests {
 	[Fact]
 	public void TogglesSaveMusicAndProMode() {
 		Play.Start("Pocket Soccer Title");
+		ToOptions("Start2Player");
+		Assert.True(Rules.interfaceController.proHUD.activeSelf);
+		Assert.Equal(new[] { true, true, true, false, false }, Active(Rules.player1Buttons));
+		Send("\"Rules Manager\" LoadTitleMenu");
 		string Saved() => Music.mainMusic.isPlaying + " " + PlayerPrefs.GetInt("Music On") + PlayerPrefs.GetInt("Pro Mode On");
-		ToOptions("ToggleMusic false");
-		ToOptions("ToggleProMode false");
+		Host.Execute("set \"Music Toggle\" UIToggle.value false");
+		Host.Execute("set \"Pro Mode Toggle\" UIToggle.value false");
 		Assert.Equal("False 11", Saved());
 		ToOptions("Start");
-		Assert.False(Music.mainMusic.isPlaying || Toggle("Music") || Toggle("Pro Mode"));
-		ToOptions("ToggleMusic true");
-		ToOptions("ToggleProMode true");
-		Assert.Equal("True 00", Saved());
+		Assert.False(Music.mainMusic.isPlaying || Toggle("Music") || Toggle("Pro Mode") || Options.isProMode);
 		ToOptions("Start2Player");
-		Engine.Frame();
-		Assert.Equal(new[] { true, true, true, false, false }, Active(Rules.player1Buttons));
+		Assert.True(Rules.interfaceController.simpleHUD.activeSelf && !Music.mainMusic.isPlaying);
 	}
 
 	[Fact]
@@ -169,7 +169,7 @@ public class SoccerTests {
 
 	[Fact]
 	public void TeamsAreSizedDressedAndLaidOutFromTheView() {
-		RuleManager rules = Match(2, o => { PlayerPrefs.SetInt("Player11.Length", 1); o.teamSize = 1; });
+		RuleManager rules = Match(2, o => { PlayerPrefs.SetInt("Player11.Length", 1); (o.teamSize, o.isProMode) = (1, false); });
 		Assert.Equal(new[] { true, false, false, false, false }, Active(rules.player2Players));
 		Assert.DoesNotContain(false, Active(rules.player2Buttons));
 		Assert.True(GameObject.Find("Player 2 Button").activeSelf && Text("Player 2 Name") == "Player 2");

@@ -19,6 +19,8 @@ public static partial class Scenes {
 		options.lblTeamSize = Option("Team Size");
 		options.musicToggle = Toggle("Music");
 		options.proModeToggle = Toggle("Pro Mode");
+		options.musicToggle.onChange = options.ToggleMusic;
+		options.proModeToggle.onChange = options.ToggleProMode;
 		options.loadingScreen = Panel("Loading Screen", null, false);
 		options.musicManagerPrefab = MusicManagerPrefab();
 		options.adManagerPrefab = Engine.Prefab(Make<MyAdManager>("Ad Manager", null, "Ad Manager").gameObject);
