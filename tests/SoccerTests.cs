@@ -259,6 +259,7 @@ public class SoccerTests {
 			Assert.InRange(Count("Firework"), 0, 5);
 			first ??= GameObject.FindGameObjectWithTag("Firework");
 		}
+		Assert.NotNull((object)first);
 		Assert.False(first);
 	}
 
