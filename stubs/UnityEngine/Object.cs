@@ -38,8 +38,7 @@ namespace UnityEngine {
 			Engine.objects.ToArray().Where(o => o.activeInHierarchy && o).SelectMany(o => o.components.OfType<T>()).ToArray();
 
 		public static void DontDestroyOnLoad(Object obj) {
-			GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
-			if (go) go.transform.root.gameObject.kept = true;
+			if (obj is GameObject go) go.transform.root.gameObject.kept = true;
 		}
 
 		internal Object CloneShallow() => (Object)MemberwiseClone();
@@ -69,9 +68,8 @@ namespace UnityEngine {
 		public void SetActive(bool value) {
 			if (active == value) return;
 			bool was = activeInHierarchy;
-			if (was) Engine.Broadcast(this, "OnDisable");
 			active = value;
-			if (!was && activeInHierarchy && live) Engine.Wake(this, true);
+			if (!was && activeInHierarchy && live) Engine.Wake(this);
 		}
 
 		void Attach(Component c) {
@@ -143,27 +141,17 @@ namespace UnityEngine {
 		/// <summary>Called on a component made by Instantiate, after its fields are copied.</summary>
 		internal virtual void Made() { }
 		public Transform transform => gameObject.transform;
-		public override string name { get => gameObject.name; set => gameObject.name = value; }
-		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+		public override string name => gameObject.name;
+		public string tag => gameObject.tag;
 
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
-		public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
 		public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
 		public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
 		public void SendMessage(string methodName, object value) => gameObject.SendMessage(methodName, value);
 	}
 
 	public class Behaviour : Component {
-		bool isEnabled = true;
-
-		public bool enabled {
-			get => isEnabled;
-			set {
-				if (isEnabled == value) return;
-				isEnabled = value;
-				if (awoken && gameObject.activeInHierarchy) Engine.Call(this, value ? "OnEnable" : "OnDisable");
-			}
-		}
+		public bool enabled { get; set; } = true;
 	}
 
 	public class MonoBehaviour : Behaviour {

@@ -3,16 +3,15 @@
 // the messages (OnCollisionEnter2D, OnTriggerEnter…) that the host sends.
 namespace UnityEngine {
 
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Acceleration }
 
-	public enum ForceMode2D { Force, Impulse }
+	public enum ForceMode2D { Force }
 
 	public class Rigidbody2D : Component {
 		public Vector2 velocity;
 		public float angularVelocity;
 		public bool isKinematic;
 		public float gravityScale = 1;
-		public float mass = 1;
 
 		/// <summary>The body's angle about z in degrees, that of its transform.</summary>
 		public float rotation {
@@ -20,27 +19,17 @@ namespace UnityEngine {
 			set => transform.rotation = Quaternion.Euler(0, 0, value);
 		}
 
-		public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) =>
-			velocity += mode == ForceMode2D.Force ? force / mass * Time.fixedDeltaTime : force / mass;
+		public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) => velocity += force * Time.fixedDeltaTime;
 
-		public void AddRelativeForce(Vector2 relativeForce, ForceMode2D mode = ForceMode2D.Force) =>
-			AddForce(transform.rotation * (Vector3)relativeForce, mode);
+		public void AddRelativeForce(Vector2 relativeForce) => AddForce(transform.rotation * (Vector3)relativeForce);
 
-		public void AddTorque(float torque) => angularVelocity += torque / mass * Time.fixedDeltaTime;
+		public void AddTorque(float torque) => angularVelocity += torque * Time.fixedDeltaTime;
 	}
 
 	public class Rigidbody : Component {
 		public Vector3 velocity;
-		public float mass = 1;
 
-		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) {
-			switch (mode) {
-				case ForceMode.Force: velocity += force / mass * Time.fixedDeltaTime; break;
-				case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
-				case ForceMode.Impulse: velocity += force / mass; break;
-				default: velocity += force; break;
-			}
-		}
+		public void AddForce(Vector3 force, ForceMode mode) => velocity += force * Time.fixedDeltaTime;
 	}
 
 	public class PhysicsMaterial2D : Object {
