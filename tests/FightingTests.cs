@@ -16,7 +16,7 @@ public class FightingTests {
 
 	static void Fight(int players, int seed = 1, bool pro = false) {
 		Play.Start("Tiny Fighters Title", seed);
-		if (pro) Send("\"Game Options Manager\" ToggleProMode true");
+		Run($"set \"Pro Mode Toggle\" UIToggle.value {pro}");
 		Send($"\"Game Options Manager\" Start{players}Player");
 		Run("wait 0");
 	}
