@@ -37,6 +37,7 @@ public class BallScript : MonoBehaviour {
 		Invoke ("EnablePhysics", initialFlickerTime);
 
 		GetComponent<Rigidbody2D> ().isKinematic = true;
+		GetComponent<Rigidbody2D> ().velocity = Vector2.zero;
 		GetComponent<Collider2D> ().enabled = false;
 		transform.position = spawnPoint.transform.position;
 	}

@@ -367,7 +367,7 @@ public class RuleManager : MonoBehaviour {
 
     void SpawnAnotherBall()
     {
-        ContinuousSpawnId += 1;
+        ContinuousSpawnId = (ContinuousSpawnId + 1) % tempSpawnPoints.Length;
 
         if(currentBallType == BallType.Ran)
             ballPrefab = ballPrefabs[Random.Range(0,ballPrefabs.Length)];
@@ -451,7 +451,7 @@ public class RuleManager : MonoBehaviour {
             int timeLeft = matchTime-(int)Time.timeSinceLevelLoad;
 
             if(timeLeft > 0)
-                scoreBoard.lblTimeLeft.text = "00:" + timeLeft.ToString();
+                scoreBoard.lblTimeLeft.text = (timeLeft / 60).ToString("00") + ":" + (timeLeft % 60).ToString("00");
             else
                 GameDraw();
         }

@@ -144,8 +144,9 @@ public class SoccerTests {
 	[Theory]
 	[InlineData(BallSpawnType.Double, 2, 2)]
 	[InlineData(BallSpawnType.Constant, 1, 5)]
+	[InlineData(BallSpawnType.Constant, 1, 7)]
 	public void BallsSpawnByTypeAndTrickleUpToTheMaximum(BallSpawnType type, int first, int last) {
-		Match(2, o => o.currentSpawnType = type);
+		Match(2, o => o.currentSpawnType = type).maxBalls = last;
 		Assert.Equal(first, GameObject.FindGameObjectsWithTag("Football").Select(b => b.transform.position).Distinct().Count());
 		Engine.Run(1.5f / 1.25f + 0.02f);
 		Assert.Equal(Math.Min(first + 1, last), Count("Football"));
@@ -221,8 +222,10 @@ public class SoccerTests {
 		void AtSpawn() => Assert.Equal(ball.spawnPoint.transform.position, ball.transform.position);
 		AtSpawn();
 		ball.transform.position = new Vector3(1, 12, 0);
+		body.velocity = new Vector2(3, 4);
 		ToBall("OnTriggerEnter2D \"Top Bounds\"");
 		AtSpawn();
+		Assert.Equal(new Vector2(0, 0), body.velocity);
 	}
 
 	[Fact]
@@ -248,6 +251,7 @@ public class SoccerTests {
 		Engine.Run(1);
 		SmoothFollow2DC cam = Camera.main.GetComponent<SmoothFollow2DC>();
 		Assert.True(cam.zoomToBall && cam.target == Ball.transform && Camera.main.orthographicSize < 8.7f);
+		Assert.Equal(Math.Abs(cam.transform.position.x), cam.transform.position.y, 3);
 		rules.scoreManager.player1Score = 4;
 		NextRound("Reset");
 		Goal("Right");
@@ -270,7 +274,7 @@ public class SoccerTests {
 		Assert.Equal("00:59", Text("Time Left"));
 		Options.ballSpawnSide = 0;
 		Engine.Run(46.5f);
-		Assert.Equal("00:1", Text("Time Left"));
+		Assert.Equal("00:01", Text("Time Left"));
 		Engine.Run(0.6f);
 		Assert.Equal(("Draw", GameState.Draw), (rules.interfaceController.lblGoal.text, rules.currentState));
 		Assert.True(rules.interfaceController.goalPanel.activeSelf && Options.ballSpawnSide > 0);
