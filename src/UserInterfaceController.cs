@@ -48,6 +48,12 @@ public class UserInterfaceController : MonoBehaviour {
             simpleHUD.SetActive(true);
             proHUD.SetActive(false);
         }
+
+        if(NumberOfPlayers == 1)
+        {
+            simpleHUD1Player.SetActive(!ProMode);
+            proHUD1Player.SetActive(ProMode);
+        }
     }
 
     public void HideHUD()

@@ -55,6 +55,8 @@ public class JetmaniaTests {
 		Assert.True(Active("Player 1-2") && Active("Player 2-2 Health"));
 		Assert.False(Active("Player 1-3") || Active("Player 2-3 Health") || Active("Player 2 Buttons"));
 		Assert.True(Active("Player 1 Buttons"));
+		Run("send HUD LoadPauseMenu", "send HUD UnpauseMenu");
+		Assert.True(Active("Simple HUD 1 Player") && !Active("Pro HUD 1 Player"));
 		Assert.True(Play.Get<JetpackMainCharacter2D>("Player 2-1").isCPU);
 		Assert.False(Play.Get<JetpackMainCharacter2D>("Player 1-1").isCPU);
 		Assert.Equal("CPU", Text("Player 2 Name"));
