@@ -256,7 +256,7 @@ public class FightingRuleManager : MonoBehaviour {
 		// Random game speed weighted with 30% chance
 		if (Random.Range (0, 100) < 30) 
 		{
-			this.currentGameSpeed = (FightingRuleManager.GameSpeed)Random.Range (0, 5);
+			this.currentGameSpeed = (FightingRuleManager.GameSpeed)Random.Range (0, 4);
 		}
 		else 
 		{

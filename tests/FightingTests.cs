@@ -66,7 +66,7 @@ public class FightingTests {
 		var gravities = new Dictionary<string, float> { ["Normal Gravity"] = -9.81f, ["Low Gravity"] = -3.81f, ["High Gravity"] = -13.81f };
 		var seen = new HashSet<string>();
 		int normal = 0;
-		for (int seed = 1; seed <= 40; seed++) {
+		for (int seed = 1; seed <= 60; seed++) {
 			Play.Start("Tiny Fighters Main", seed);
 			string speed = Board("Speed"), gravity = Board("Gravity"), weather = Board("Weather");
 			seen.UnionWith(new[] { speed, gravity, weather });
@@ -78,7 +78,7 @@ public class FightingTests {
 			if (weather != "Dry") Assert.Equal(weather == "Snowing", GameObject.Find("Snow").activeSelf && !GameObject.Find("Rain").activeSelf);
 		}
 		Assert.Equal(speeds.Count + gravities.Count + 3, seen.Count);
-		Assert.InRange(normal, 24, 36);
+		Assert.InRange(normal, 36, 54);
 	}
 
 	[Fact]
