@@ -35,6 +35,8 @@ public class TFHealthController : MonoBehaviour {
 	public void ActivateShield() {
 		shieldHealth = 20;
 		if(!isShielded) {
+			if(shield)
+				Destroy(shield);
 			shield = Instantiate(shieldPrefab);
 
 			shield.transform.parent = transform;
