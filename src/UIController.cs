@@ -487,7 +487,7 @@ public class UIController : MonoBehaviour
 
     public void SetGameUnderway(bool on)
     {
-        gameUnderway = false;
+        gameUnderway = on;
     }
 
     public void SetGameUnderwayFalse()
