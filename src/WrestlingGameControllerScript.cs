@@ -320,7 +320,6 @@ public class WrestlingGameControllerScript : MonoBehaviour {
 
 		}else if (currentGameType == WrestlingGameType.TwoPlayerCOOP  && isGameOver == false) {
 			
-			globalConstants.gameNumber ++;
 			playerLostTag = playerTag;
 
 			if (playerTag == "Player 1"){
@@ -331,6 +330,7 @@ public class WrestlingGameControllerScript : MonoBehaviour {
 
 			if (isPlayer1Dead == true && isPlayer2Dead == true){
 			
+				globalConstants.gameNumber ++;
 				isGameOver = true;
 				playerHUDS [0].SetActive(false);
 				playerHUDS [1].SetActive(false);
