@@ -10,7 +10,7 @@ namespace UnityEngine {
 
 		public static Vector2 zero => new Vector2(0, 0);
 		public float magnitude => (float)Math.Sqrt(x * x + y * y);
-		public Vector2 normalized => magnitude > 1e-5f ? this / magnitude : new Vector2(0, 0);
+		public Vector2 normalized => magnitude > 1e-5f ? this / magnitude : zero;
 
 		public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
 
