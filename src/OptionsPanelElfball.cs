@@ -5,15 +5,15 @@ public class OptionsPanelElfball : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-        int numberOfAreas = PlayerPrefs.GetInt("Number of Men");
-        if (numberOfAreas == 0)
+        int numberOfMen = PlayerPrefs.GetInt("Number of Men");
+        if (numberOfMen == 0)
         {
             PlayerPrefs.SetInt("Number of Men", 3);
             menToggles[2].value = true;
         }
         else
         {
-            menToggles[numberOfAreas - 1].value = true; ;
+            menToggles[numberOfMen - 1].value = true;
         }
 
 	}

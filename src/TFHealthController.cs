@@ -143,10 +143,10 @@ public class TFHealthController : MonoBehaviour {
 					fighting3DRuleManager.GetComponent<FightingRuleManager>().PlayerDeath(1, gameObject.GetComponent<MainCharacter3D>().Skeleton.gameObject);
 				}
 				else if(GameObject.FindGameObjectWithTag("Game Options Manager").GetComponent<GameOptionsManager>().currentGameType == GameOptionsManager.GameType.Soccer) {
-					GameObject Football3DRuleManager = GameObject.FindGameObjectWithTag("Rules Manager");
+					GameObject football3DRuleManager = GameObject.FindGameObjectWithTag("Rules Manager");
 
 
-					Football3DRuleManager.GetComponent<RuleManager>().PlayerDeath(1, gameObject.GetComponent<MainCharacter3D>().Skeleton.gameObject);
+					football3DRuleManager.GetComponent<RuleManager>().PlayerDeath(1, gameObject.GetComponent<MainCharacter3D>().Skeleton.gameObject);
 				}		
 
 			} else if(gameObject.tag == "Player 2") {
