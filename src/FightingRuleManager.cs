@@ -368,7 +368,7 @@ public class FightingRuleManager : MonoBehaviour {
 			if(currentState == GameState.GameOver && fireworkCount < 5)
 			{
 				GameObject fireworkObj = (GameObject)Instantiate(fireworkPrefab);
-				fireworkObj.transform.position = new Vector3((float)Random.Range(-18,18),(float)Random.Range(0,9),-10f);
+				fireworkObj.transform.position = new Vector3(Random.Range(-18,18),Random.Range(0,9),-10f);
 			}
 		}
 		if(currentState == GameState.Scored)

@@ -243,7 +243,7 @@ public class JetmaniaRuleManager : MonoBehaviour {
 			int fireworkCount = GameObject.FindGameObjectsWithTag ("Firework").Length;
 			if (currentState == GameState.GameOver && fireworkCount < 5) {
 				GameObject firework = (GameObject)Instantiate(fireworkPrefab);
-				firework.transform.position = new Vector3((float)UnityEngine.Random.Range(-18,18), (float)UnityEngine.Random.Range(0,9), -10.0f);
+				firework.transform.position = new Vector3(UnityEngine.Random.Range(-18,18), UnityEngine.Random.Range(0,9), -10.0f);
 			}
 		}
 		//Slow Down Time Between Rounds

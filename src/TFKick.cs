@@ -38,7 +38,7 @@ public class TFKick : MonoBehaviour {
 					print("KICK");
 						foreach (ContactPoint contact in collision.contacts)
 						{
-							GameObject go = Instantiate(bloodParticleEffect, contact.point, Quaternion.identity) as GameObject;
+							Instantiate(bloodParticleEffect, contact.point, Quaternion.identity);
 
 							// Apply some Force towards opposing
 							Vector3 dir = collidedGameObject.GetComponent<MainCharacter3D>().Skeleton.GetComponent<Rigidbody>().velocity.normalized * 5700;
