@@ -36,7 +36,6 @@ public class CharacterCustomizationManager : MonoBehaviour {
 
 		hairSprite.color = kitColor;
 		Shirt.GetComponent<SpriteRenderer> ().color = kitColor;
-		Shirt.GetComponent<SpriteRenderer> ().color = kitColor;
 
 		foreach (SpriteRenderer leg in Legs) {
 			Color newColor = kitColor;
