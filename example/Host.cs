@@ -110,7 +110,7 @@ public static class Host {
 		return type == typeof(Vector2) ? new Vector2(xyz[0], xyz[1]) : (object)new Vector3(xyz[0], xyz[1], xyz[2]);
 	}
 
-	static Vector2 Velocity2D(GameObject go) => go.GetComponent<Rigidbody2D>() ? go.GetComponent<Rigidbody2D>().velocity : new Vector2(0, 0);
+	static Vector2 Velocity2D(GameObject go) => go.GetComponent<Rigidbody2D>() ? go.GetComponent<Rigidbody2D>().velocity : Vector2.zero;
 
 	static Vector3 Velocity(GameObject go) => go.GetComponent<Rigidbody>() ? go.GetComponent<Rigidbody>().velocity : Vector3.zero;
 
